@@ -23,8 +23,13 @@ namespace UIKit
                 switch (gesture.Trim())
                 {
                     case "pull":
-                        // As iOS's refresh control does when the list is pulled down.
-                        MainThread.Invoke(() => Screen.ShownList()?.SendRefreshing());
+                        // As iOS's refresh control does when the list is pulled down; the
+                        // screen then shows the list refreshing.
+                        MainThread.Invoke(() =>
+                        {
+                            Screen.ShownList()?.SendRefreshing();
+                            Screen.Print();
+                        });
                         break;
                     case "show":
                         MainThread.Invoke(Screen.Print);
