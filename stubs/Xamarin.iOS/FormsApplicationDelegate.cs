@@ -48,7 +48,7 @@ namespace Xamarin.Forms.Platform.iOS
             var list = ShownList();
             if (list == null)
                 return;
-            var items = list.TemplatedItems.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
+            var items = list.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
             foreach (var gone in cells.Keys.Except(items).ToList())
                 cells.Remove(gone);
             for (int i = 0; i < items.Count; i++)
