@@ -97,9 +97,10 @@ namespace XF45_iOS_ListView_Problem.Tests
                 return list.TemplatedItems[0].Descendants().OfType<CachedImage>().Single();
             });
 
-            for (int i = 0; i < 50 && image.HeightRequest != 281.25; i++)
+            const double expected = 375 * 300 / 400.0;
+            for (int i = 0; i < 50 && image.HeightRequest != expected; i++)
                 await Task.Delay(100);
-            Assert.Equal(375 * 300 / 400.0, image.HeightRequest);
+            Assert.Equal(expected, image.HeightRequest);
         }
     }
 }
